@@ -13,7 +13,8 @@ namespace WifiC4Config.UserControls
         public DictItem DictItem
         {
             // Reading this property writes the on-screen value back into the shared DictItem
-            // before returning it. Whichever input is visible is the source.
+            // before returning it. Whichever input is visible is the source; a drop-down with
+            // nothing selected leaves the value as it is.
             get
             {
                 if (txtDictValue.Visible)
@@ -23,7 +24,8 @@ namespace WifiC4Config.UserControls
                 else
                 {
                     TVItem item = cbbDictValue.SelectedItem as TVItem;
-                    dictItem.DictValue = item.Value;
+                    if (item != null)
+                        dictItem.DictValue = item.Value;
                 }
                 return dictItem;
             }
