@@ -8,6 +8,8 @@ namespace WifiC4Config.UserControls
     {
         static Splash _instance;
         Control _Holder;
+        // What ShowSplash disabled: HideSplash enables only these.
+        List<Control> _Disabled = new List<Control>();
         /// <summary>
         /// Single shared overlay, created on first use.
         /// </summary>
@@ -42,6 +44,8 @@ namespace WifiC4Config.UserControls
             {
                 foreach (Control item in _Holder.Controls)
                 {
+                    if (item.Enabled)
+                        _Disabled.Add(item);
                     item.Enabled = false;
                 }
                 // Removing before adding keeps exactly one handler when ShowSplash is called
@@ -60,10 +64,11 @@ namespace WifiC4Config.UserControls
         {
             if (_Holder != null)
             {
-                foreach (Control item in _Holder.Controls)
+                foreach (Control item in _Disabled)
                 {
                     item.Enabled = true;
                 }
+                _Disabled.Clear();
                 _Holder.SizeChanged -= Holder_SizeChanged;
                 _Holder.Controls.Remove(this);
                 this.Visible = false;
