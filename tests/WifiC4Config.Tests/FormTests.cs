@@ -25,6 +25,7 @@ namespace WifiC4Config.Tests
                 var port = Row(form, 5003, "8080");
                 var alarm = Row(form, 5004, "1");
                 var number = Row(form, 5001, "C4-0001");
+                var unknownAlarm = Row(form, 5004, "2");
                 form.Show();
                 var alarmBox = (ComboBox)alarm.Controls["cbbDictValue"];
                 Assert.Equal("开启", alarmBox.Text);
@@ -36,6 +37,7 @@ namespace WifiC4Config.Tests
                 alarmBox.SelectedIndex = 1;
                 Assert.Equal("9000", port.DictItem.DictValue);
                 Assert.Equal("0", alarm.DictItem.DictValue);
+                Assert.Equal("2", unknownAlarm.DictItem.DictValue);
             }
         }
 
@@ -55,6 +57,22 @@ namespace WifiC4Config.Tests
                 Assert.Equal("参数值不能为空", info.Text);
                 port.SetAckData(5003, "写入成功");
                 Assert.Equal("写入成功", info.Text);
+            }
+        }
+
+        [Fact]
+        public void Splash_HideSplash_LeavesDisabledControlsDisabled()
+        {
+            using (var form = new Form())
+            {
+                var port = Row(form, 5003, "8080");
+                var alarm = Row(form, 5004, "1");
+                port.Enabled = false;
+                Splash.Instance.Holder = form;
+                Splash.Instance.ShowSplash();
+                Splash.Instance.HideSplash();
+                Assert.False(port.Enabled);
+                Assert.True(alarm.Enabled);
             }
         }
 
