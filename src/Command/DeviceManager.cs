@@ -128,6 +128,7 @@ namespace WifiC4Config.Command
                 if (!UsbHidDevice.Instance.IsDeviceConnected)
                     UsbHidDevice.Instance.OpenDevice(int.Parse(vid, NumberStyles.HexNumber), int.Parse(pid, NumberStyles.HexNumber));
                 UsbHidDevice.Instance.SendMessage(new RestartDevice());
+                return true;
             }
             return false;
         }
@@ -141,6 +142,7 @@ namespace WifiC4Config.Command
                 // "yyyy-MM-dd HH:mm:ss" form.
                 DictItem dict = DictItemManager.Instance.CreateDict(5006, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 UsbHidDevice.Instance.SendMessage(new WriteDict(new DictItem[] { dict }));
+                return true;
             }
             return false;
         }
@@ -153,6 +155,7 @@ namespace WifiC4Config.Command
                 // Clearing is done by writing "0" to setting 5016.
                 DictItem dict = DictItemManager.Instance.CreateDict(5016, "0");
                 UsbHidDevice.Instance.SendMessage(new WriteDict(new DictItem[] { dict }));
+                return true;
             }
             return false;
         }
