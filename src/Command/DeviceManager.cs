@@ -12,10 +12,10 @@ namespace WifiC4Config.Command
     {
         private static DeviceManager _instance;
         #region 公共属性区
-        public delegate void OnReceiveDictDataHanlder(DictData data);
+        public delegate void OnReceiveDictDataHandler(DictData data);
         public delegate void OnReceiveStoreDataHandler(StoreData data);
         public delegate void OnReceiveAckDataHandler(AckData data);
-        public event OnReceiveDictDataHanlder OnReceiveDictData;
+        public event OnReceiveDictDataHandler OnReceiveDictData;
         public event OnReceiveStoreDataHandler OnReceiveStoreData;
         public event OnReceiveAckDataHandler OnReceiveAckData;
         public static DeviceManager Instance

@@ -25,7 +25,7 @@ namespace WifiC4Config.Tests
         private Dictionary<short, string> Read(params short[] ids)
         {
             var values = new Dictionary<short, string>();
-            DeviceManager.OnReceiveDictDataHanlder handler = a => values[a.DictId] = a.DictValue;
+            DeviceManager.OnReceiveDictDataHandler handler = a => values[a.DictId] = a.DictValue;
             device.OnReceiveDictData += handler;
             device.ReadDeviceDict(ids);
             device.OnReceiveDictData -= handler;
@@ -34,7 +34,7 @@ namespace WifiC4Config.Tests
         private int CountEvents(Action action)
         {
             int count = 0;
-            DeviceManager.OnReceiveDictDataHanlder dict = a => count++;
+            DeviceManager.OnReceiveDictDataHandler dict = a => count++;
             DeviceManager.OnReceiveStoreDataHandler store = a => count++;
             DeviceManager.OnReceiveAckDataHandler ack = a => count++;
             device.OnReceiveDictData += dict;

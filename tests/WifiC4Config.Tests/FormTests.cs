@@ -80,7 +80,7 @@ namespace WifiC4Config.Tests
         public void MainForm_ReadDictClick_AddsARowForEachSettingWithTheDeviceValue()
         {
             var values = new Dictionary<short, string>();
-            DeviceManager.OnReceiveDictDataHanlder handler = a => values[a.DictId] = a.DictValue;
+            DeviceManager.OnReceiveDictDataHandler handler = a => values[a.DictId] = a.DictValue;
             using (var form = new MainForm())
             {
                 form.Show();
