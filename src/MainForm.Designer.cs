@@ -21,7 +21,7 @@ namespace WifiC4Config
             this.btnWriteDict = new System.Windows.Forms.Button();
             this.btnReadStoreData = new System.Windows.Forms.Button();
             this.btnClearStoreData = new System.Windows.Forms.Button();
-            this.btnTimming = new System.Windows.Forms.Button();
+            this.btnTiming = new System.Windows.Forms.Button();
             this.btnRestart = new System.Windows.Forms.Button();
             this.pnlDicts = new System.Windows.Forms.FlowLayoutPanel();
             this.lstStoreData = new System.Windows.Forms.ListBox();
@@ -68,15 +68,15 @@ namespace WifiC4Config
             this.btnClearStoreData.UseVisualStyleBackColor = true;
             this.btnClearStoreData.Click += new System.EventHandler(this.btnClearStoreData_Click);
             // 
-            // btnTimming
+            // btnTiming
             // 
-            this.btnTimming.Location = new System.Drawing.Point(432, 12);
-            this.btnTimming.Name = "btnTimming";
-            this.btnTimming.Size = new System.Drawing.Size(95, 25);
-            this.btnTimming.TabIndex = 4;
-            this.btnTimming.Text = "校时";
-            this.btnTimming.UseVisualStyleBackColor = true;
-            this.btnTimming.Click += new System.EventHandler(this.btnTimming_Click);
+            this.btnTiming.Location = new System.Drawing.Point(432, 12);
+            this.btnTiming.Name = "btnTiming";
+            this.btnTiming.Size = new System.Drawing.Size(95, 25);
+            this.btnTiming.TabIndex = 4;
+            this.btnTiming.Text = "校时";
+            this.btnTiming.UseVisualStyleBackColor = true;
+            this.btnTiming.Click += new System.EventHandler(this.btnTiming_Click);
             // 
             // btnRestart
             // 
@@ -124,7 +124,7 @@ namespace WifiC4Config
             this.Controls.Add(this.btnWriteDict);
             this.Controls.Add(this.btnReadStoreData);
             this.Controls.Add(this.btnClearStoreData);
-            this.Controls.Add(this.btnTimming);
+            this.Controls.Add(this.btnTiming);
             this.Controls.Add(this.btnRestart);
             this.Controls.Add(this.pnlDicts);
             this.Controls.Add(this.lstStoreData);
@@ -145,7 +145,7 @@ namespace WifiC4Config
         private System.Windows.Forms.Button btnWriteDict;
         private System.Windows.Forms.Button btnReadStoreData;
         private System.Windows.Forms.Button btnClearStoreData;
-        private System.Windows.Forms.Button btnTimming;
+        private System.Windows.Forms.Button btnTiming;
         private System.Windows.Forms.Button btnRestart;
         private System.Windows.Forms.FlowLayoutPanel pnlDicts;
         private System.Windows.Forms.ListBox lstStoreData;

@@ -105,12 +105,12 @@ namespace WifiC4Config
             lbStatus.Text = "已发送清除存储数据";
             DeviceManager.Instance.ClearStoreData();
         }
-        private void btnTimming_Click(object sender, EventArgs e)
+        private void btnTiming_Click(object sender, EventArgs e)
         {
             if (!CheckDevice())
                 return;
             lbStatus.Text = "已发送校时";
-            DeviceManager.Instance.Timming();
+            DeviceManager.Instance.Timing();
         }
         private void btnRestart_Click(object sender, EventArgs e)
         {

@@ -132,7 +132,7 @@ namespace WifiC4Config.Command
             }
             return false;
         }
-        public bool Timming()
+        public bool Timing()
         {
             if (IsDeviceInserted)
             {

@@ -98,9 +98,9 @@ namespace WifiC4Config.Tests
         }
 
         [Fact]
-        public void Timming_SetsTheDeviceClockToThePcTime()
+        public void Timing_SetsTheDeviceClockToThePcTime()
         {
-            device.Timming();
+            device.Timing();
             var clock = DateTime.ParseExact(Read(5006)[5006], "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
             Assert.InRange((DateTime.Now - clock).TotalSeconds, -1, 3);
         }
@@ -124,7 +124,7 @@ namespace WifiC4Config.Tests
                 Assert.False(device.WriteDeviceDict(new List<DictItem> { DictItemManager.Instance.CreateDict(5002, "x") }));
                 Assert.False(device.ReadStoreData());
                 device.ClearStoreData();
-                device.Timming();
+                device.Timing();
                 device.Restart();
             });
             Assert.Equal(0, events);
